@@ -161,6 +161,71 @@ namespace AnalogClockLib
 
         #endregion
 
+        #region <Constructor>
+
+        /// <summary>
+        /// Creates the paths and regions that the clock keeps and reuses, sets the defaults that the
+        /// DefaultValue attributes state, joins the handlers, then places the dial and sets the time.
+        /// </summary>
+        public AnalogClock()
+        {
+            InitializeComponent();
+            _defaultFont = Font;
+
+            _secondHandPath = new GraphicsPath();
+            _secondHandupdateRegion = new Region();
+            _secondHandUpdateRegionPath = new GraphicsPath();
+            _minuteHandPath = new GraphicsPath();
+            _minuteHandupdateRegion = new Region();
+            _minuteHandUpdateRegionPath = new GraphicsPath();
+            _hourHandPath = new GraphicsPath();
+            _hourHandupdateRegion = new Region();
+            _hourHandUpdateRegionPath = new GraphicsPath();
+            _centerPointPath = new GraphicsPath();
+
+            _secondHandWidth = 1;
+            _minuteHandWidth = 5;
+            _hourHandWidth = 5;
+            _secondHandRatio = 0.9;
+            _minuteHandRatio = 0.8;
+            _hourHandRatio = 0.65;
+            _secondHandTailRatio = 0.15;
+            _minuteHandTailRatio = 0.15;
+            _hourHandTailRatio = 0.15;
+            _numberRadiusRatio = 0.84;
+            _markerRadiusRatio = 1;
+            _hourMarkerRatio = 0.06;
+            _hourMarkerWidth = 1;
+            _minuteMarkerRatio = 0.03;
+            _centerPointRatio = 0.03;
+            _numberOffset = new Point(1, 1);
+            _borderStyle = BorderStyle.Square;
+            _handStyle = HandStyle.Regular;
+            _numberStyle = NumberStyle.Cross;
+            _hourMarkerStyle = MarkerStyle.Ring;
+            _secondHandColor = Color.Black;
+            _minuteHandColor = Color.Black;
+            _hourHandColor = Color.Black;
+            _centerPointColor = Color.Black;
+            _hourMarkerColor = Color.Black;
+            _minuteMarkerColor = Color.Black;
+            _secondHandVisible = true;
+            _minuteHandVisible = true;
+            _hourHandVisible = true;
+            _centerPointVisible = true;
+            _minuteMarkerVisible = false;
+
+            Resize += AnalogClock_Resize;
+            Disposed += AnalogClock_Disposed;
+            BackgroundImageChanged += AnalogClock_BackgroundImageChanged;
+            BackgroundImageLayoutChanged += AnalogClock_BackgroundImageLayoutChanged;
+
+            SetClockRectangle();
+            SetTime(true);
+        }
+
+        #endregion
+
         #region <Events>
 
         /// <summary>
@@ -1439,6 +1504,18 @@ namespace AnalogClockLib
         #endregion
 
         #region <Methods>
+
+        /// <summary>
+        /// The dial is the largest square that fits the control, centred in it: a 150 x 150
+        /// control gives a 150-wide rectangle, the center (75, 75) and the radius 75.
+        /// </summary>
+        private void SetClockRectangle()
+        {
+            float side = Math.Min(Width, Height);
+            _clockRec = new RectangleF((Width - side) / 2, (Height - side) / 2, side, side);
+            _center = new PointF(_clockRec.X + side / 2, _clockRec.Y + side / 2);
+            _radius = side / 2d;
+        }
 
         /// <summary>
         /// Returns the point at the given distance from startPoint in the direction of angle. The
