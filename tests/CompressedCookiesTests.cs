@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using CookieExample;
+using Xunit;
+
+// Runs the example's cookies.ashx in ASP.NET's own runtime, through the example's in-process host.
+public class CompressedCookiesTests : IClassFixture<CompressedCookiesTests.Site>
+{
+    public class Site
+    {
+        public Host Host = Host.Start(Path.Combine(Path.GetTempPath(), "cookies-tests-" + Guid.NewGuid().ToString("N")));
+    }
+
+    private Host host;
+
+    public CompressedCookiesTests(Site site)
+    {
+        host = site.Host;
+    }
+
+    [Theory]
+    [InlineData("deflate")]
+    [InlineData("lzma")]
+    public void SetStoresTheObjectAndGetGivesItBackOnTheNextRequest(string lib)
+    {
+        string body, setCookie;
+        Assert.Equal(200, host.Process("do=set&value=EURUSD,GBPUSD,USDJPY&lib=" + lib, null, out body, out setCookie));
+        string cookie = setCookie.Split(';')[0];
+        string value = cookie.Substring("items=".Length);
+        Assert.Equal("set 3 items in a cookie value of " + value.Length + " characters", body);
+        Assert.Contains("expires=", setCookie);
+
+        Assert.Equal(200, host.Process("do=get&lib=" + lib, cookie, out body, out setCookie));
+        Assert.Equal("got EURUSD,GBPUSD,USDJPY", body);
+    }
+
+    [Theory]
+    [InlineData("deflate")]
+    [InlineData("lzma")]
+    public void DeleteExpiresTheCookieAYearBack(string lib)
+    {
+        string body, setCookie;
+        Assert.Equal(200, host.Process("do=delete&lib=" + lib, "items=abc", out body, out setCookie));
+
+        Assert.Equal("deleted: True", body);
+        DateTime expires = DateTime.Parse(setCookie.Substring(setCookie.IndexOf("expires=") + 8));
+        Assert.InRange((DateTime.Now - expires).TotalDays, 364, 366);
+    }
+
+    [Theory]
+    [InlineData("deflate")]
+    [InlineData("lzma")]
+    public void GetOfACookieTheRequestDoesNotCarryThrows(string lib)
+    {
+        string body, setCookie;
+        Assert.Equal(500, host.Process("do=get&lib=" + lib, null, out body, out setCookie));
+        Assert.Contains("NullReferenceException", body);
+    }
+}
