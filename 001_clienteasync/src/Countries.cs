@@ -9,7 +9,7 @@ public class Countries
     {
         SortedDictionary<string, string> list = new SortedDictionary<string, string>();
 
-        CultureInfo[] sdcultures = CultureInfo.GetCultures(CultureTypes.FrameworkCultures);
+        CultureInfo[] sdcultures = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
         foreach (CultureInfo ci in sdcultures)
         {
             RegionInfo ri = null;

@@ -54,7 +54,7 @@ namespace cliente_async
             this.separador = mt4Launch.DecimalSeparator();
             this.InitializeComponent();
             this.advisor = padre;
-            btnConnection.connector.readData(this.advisor.algonumber, ref this.advisor.vec350);
+            btnConnection.connector.readData(this.advisor.algonumber, out this.advisor.vec350);
             if (this.advisor.vec350[31] == btnConnection.connector.emptyValue)
                 return;
             this.numericUpDownPips.Value = Convert.ToDecimal(this.advisor.vec350[31]);
@@ -122,7 +122,7 @@ namespace cliente_async
                     {
                         foreach (string str in files)
                         {
-                            string path = str.Replace("\\terminal.exe", "");
+                            string path = Path.GetDirectoryName(str);
                             if (!this.listBox1.Items.Contains((object)path))
                             {
                                 this.listBox1.Items.Add((object)path);
@@ -198,7 +198,7 @@ namespace cliente_async
                 this.buttonCreateEA.Enabled = false;
                 try
                 {
-                    btnConnection.connector.readData(this.advisor.algonumber, ref this.advisor.vec350);
+                    btnConnection.connector.readData(this.advisor.algonumber, out this.advisor.vec350);
                     this.advisor.vec350[31] = Convert.ToDouble(this.numericUpDownPips.Value);
                     this.memoria.writeData(this.advisor.algonumber, this.advisor.vec350);
                 }

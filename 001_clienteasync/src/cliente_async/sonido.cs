@@ -100,4 +100,14 @@ namespace cliente_async
             }
         }
     }
+
+    /// <summary>
+    /// The Win32 PlaySound flags that sonido uses.
+    /// </summary>
+    [Flags]
+    public enum SoundFlags
+    {
+        SND_ASYNC = 0x0001,
+        SND_MEMORY = 0x0004
+    }
 }
