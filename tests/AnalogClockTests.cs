@@ -11,7 +11,7 @@ public class AnalogClockTests
     static AnalogClock NewClock()
     {
         AnalogClock clock = new AnalogClock();
-        clock.Size = new Size(150, 150);
+        clock.Size = new Size(200, 150);
         clock.NumberStyle = NumberStyle.None;
         clock.HourMarkerStyle = MarkerStyle.None;
         return clock;
@@ -52,7 +52,9 @@ public class AnalogClockTests
         clock.UtcOffset = new TimeSpan(5, 30, 0);
 
         Assert.InRange((clock.DateTime - DateTime.UtcNow.AddHours(5.5)).TotalSeconds, -2, 2);
-        Assert.Equal(new RectangleF(0, 0, 150, 150), clock.ClockRectangle);
+        // The dial is the largest square that fits, centred.
+        Assert.Equal(new RectangleF(25, 0, 150, 150), clock.ClockRectangle);
+        Assert.Equal(new PointF(100, 75), clock.ClockCenter);
         Assert.Equal(75, clock.ClockRadius);
 
         double degrees = clock.DateTime.Hour % 12 * 30 + clock.DateTime.Minute * 0.5;
@@ -128,7 +130,7 @@ public class AnalogClockTests
 
         PointF[] kite = clock.HourHandPath.PathPoints;
         Assert.Equal(4, kite.Length);
-        Func<PointF, double> fromCenter = p => Math.Sqrt(Math.Pow(p.X - 75, 2) + Math.Pow(p.Y - 75, 2));
+        Func<PointF, double> fromCenter = p => Math.Sqrt(Math.Pow(p.X - 100, 2) + Math.Pow(p.Y - 75, 2));
         Assert.Equal(75 * 0.65, fromCenter(kite[0]), 2);
         Assert.Equal(2.5, fromCenter(kite[1]), 2);
         Assert.Equal(75 * 0.65 * 0.15, fromCenter(kite[2]), 2);
@@ -142,14 +144,14 @@ public class AnalogClockTests
         clock.ForeColor = Color.Blue;
 
         clock.BorderStyle = AnalogClockLib.BorderStyle.Rounded;
-        Assert.False(clock.Region.IsVisible(3, 3));
-        Assert.True(clock.Region.IsVisible(75, 75));
-        Assert.NotEqual(Color.Blue.ToArgb(), Draw(clock).GetPixel(0, 75).ToArgb());
+        Assert.False(clock.Region.IsVisible(28, 3));
+        Assert.True(clock.Region.IsVisible(100, 75));
+        Assert.NotEqual(Color.Blue.ToArgb(), Draw(clock).GetPixel(25, 75).ToArgb());
 
         clock.BorderStyle = AnalogClockLib.BorderStyle.SquareFixedSingle;
-        Assert.True(clock.Region.IsVisible(3, 3));
+        Assert.True(clock.Region.IsVisible(28, 3));
         Bitmap bmp = Draw(clock);
-        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(0, 75).ToArgb());
-        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(75, 0).ToArgb());
+        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(25, 75).ToArgb());
+        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(100, 0).ToArgb());
     }
 }
