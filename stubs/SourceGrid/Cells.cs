@@ -65,6 +65,10 @@ namespace SourceGrid.Cells
     /// </summary>
     public class Link : Cell
     {
+        // The underlined font is made once for each font the view gives, not on every paint.
+        private Font viewFont;
+        private Font underlined;
+
         public Link(string value) : base(value, null)
         {
         }
@@ -72,7 +76,12 @@ namespace SourceGrid.Cells
         internal override Font ViewFont(Font gridFont)
         {
             Font font = base.ViewFont(gridFont);
-            return new Font(font, font.Style | FontStyle.Underline);
+            if (font != this.viewFont)
+            {
+                this.viewFont = font;
+                this.underlined = new Font(font, font.Style | FontStyle.Underline);
+            }
+            return this.underlined;
         }
 
         internal override Color TextColor
