@@ -108,16 +108,32 @@ public class ClientTests
     [Fact]
     public void TheCalendarIsListedFromItsFileAndSelectingAnEventSetsItsFields()
     {
-        newsadvisor advisor = Advisor();
+        // The calendar file gets a third event, without a release date, while the window loads it.
+        string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "calendario.xml");
+        string calendar = File.ReadAllText(file);
+        File.WriteAllText(file, calendar.Replace("</noticias>", "<calendario><idCalendario>3</idCalendario><descripcion>Undated</descripcion></calendario></noticias>"));
+        newsadvisor advisor;
+        try { advisor = Advisor(); }
+        finally { File.WriteAllText(file, calendar); }
         DataGridView grid = (DataGridView)Field(advisor, "dataGridView1");
 
-        Assert.Equal(2, grid.Rows.Count);
+        Assert.Equal(3, grid.Rows.Count);
         grid.CurrentCell = grid.Rows[1].Cells[0];
 
         Assert.Equal("USD CPI m/m", advisor.noticia["descripcion"]);
         Assert.Equal(2, advisor.algonumber);
         Assert.Equal(new DateTime(2027, 1, 13, 13, 30, 0, DateTimeKind.Utc), advisor.inicioposta);
         Assert.Equal(DateTimeKind.Utc, advisor.inicioposta.Kind);
+
+        // Neither the undated event nor the time of the one selected before it sounds the alert.
+        string played = Path.Combine(NewFolder(), "played.wav");
+        Environment.SetEnvironmentVariable("WINMM_PLAYED", played);
+        advisor.inicioposta = DateTime.UtcNow.AddMinutes(9.5);
+        grid.CurrentCell = grid.Rows[2].Cells[0];
+        Assert.Equal("Undated", advisor.noticia["descripcion"]);
+        Assert.Equal(3, advisor.algonumber);
+        Invoke(advisor, "timer1_Tick");
+        Assert.False(File.Exists(played));
         advisor.Dispose();
     }
 

@@ -47,8 +47,10 @@ namespace cliente_async
                 return;
             this.noticia = ((DataRowView)this.dataGridView1.CurrentRow.DataBoundItem).Row;
             this.algonumber = (int)this.noticia["idCalendario"];
-            this.inicioposta = DateTime.SpecifyKind((DateTime)this.noticia["nextrelease"], DateTimeKind.Utc);
-            this.avisoDado = false;
+            // An event without a release date has no time to alert at, so it counts as alerted.
+            this.avisoDado = !(this.noticia["nextrelease"] is DateTime);
+            if (!this.avisoDado)
+                this.inicioposta = DateTime.SpecifyKind((DateTime)this.noticia["nextrelease"], DateTimeKind.Utc);
         }
 
         private void buttonDetails_Click(object sender, EventArgs e)
