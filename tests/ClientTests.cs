@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -9,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using btnConnection;
 using cliente_async;
@@ -49,6 +51,22 @@ public class ClientTests
         string[] terminals = Enumerable.Range(0, count).Select(i => NewFolder()).ToArray();
         File.WriteAllLines(Path.Combine(Environment.CurrentDirectory, "terminals.dat"), terminals);
         return terminals;
+    }
+
+    // Mono loads a terminal's icon on another thread and refuses a new load until it ends, as a user's next click finds it.
+    static void Select(mt4Launch launch, int index)
+    {
+        PictureBox icon = (PictureBox)Field(launch, "pictureBox1");
+        bool loaded = false;
+        AsyncCompletedEventHandler ended = (sender, e) => loaded = true;
+        icon.LoadCompleted += ended;
+        ((ListBox)Field(launch, "listBox1")).SelectedIndex = index;
+        for (int i = 0; !loaded && i < 500; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        icon.LoadCompleted -= ended;
     }
 
     static newsadvisor Advisor()
@@ -283,8 +301,8 @@ public class ClientTests
         launch.Show();
         ListBox list = (ListBox)Field(launch, "listBox1");
         ArrayList lista = (ArrayList)Field(launch, "lista");
-        list.SelectedIndex = 1;
-        list.SelectedIndex = 0;
+        Select(launch, 1);
+        Select(launch, 0);
 
         Invoke(launch, "buttonRemove_Click");
         Assert.Equal(new object[] { terminals[1] }, list.Items.Cast<object>());

@@ -343,8 +343,9 @@ namespace cliente_async
             try
             {
                 string str = this.listBox1.SelectedItem.ToString();
-                this.lista.Remove((object)str);
+                // Under Mono, removing the item raises SelectedIndexChanged while it is still listed, which puts it back in lista.
                 this.listBox1.Items.Remove((object)str);
+                this.lista.Remove((object)str);
             }
             catch
             {
