@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Runtime.Serialization.Formatters.Binary;
 using CookieExample;
 using Xunit;
 
@@ -32,6 +35,21 @@ public class CompressedCookiesTests : IClassFixture<CompressedCookiesTests.Site>
 
         Assert.Equal(200, host.Process("do=get&lib=" + lib, cookie, out body, out setCookie));
         Assert.Equal("got EURUSD,GBPUSD,USDJPY", body);
+
+        // A cookie that holds an object of another type is not read back.
+        MemoryStream serialized = new MemoryStream();
+        new BinaryFormatter().Serialize(serialized, new List<string> { "EURUSD", "GBPUSD" });
+        Assert.Equal(500, host.Process("do=get&lib=" + lib, "items=" + Convert.ToBase64String(Compress(serialized.ToArray(), lib)), out body, out setCookie));
+        Assert.Contains("SerializationException", body);
+    }
+
+    static byte[] Compress(byte[] bytes, string lib)
+    {
+        if (lib == "lzma") return SevenZip.Compression.LZMA.SevenZipHelper.Compress(bytes);
+        MemoryStream compressed = new MemoryStream();
+        using (DeflateStream deflate = new DeflateStream(compressed, CompressionMode.Compress))
+            deflate.Write(bytes, 0, bytes.Length);
+        return compressed.ToArray();
     }
 
     [Theory]

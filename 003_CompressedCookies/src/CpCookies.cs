@@ -59,7 +59,7 @@ namespace CompressedCookies
         /// Get a compressed and serialized object from a cookie
         /// </summary>
         /// <param name="cookieName">the cookie name containing the object</param>
-        /// <returns>an object that needs to be deserialized and cast to the correct type</returns>
+        /// <returns>an object that needs to be cast to the correct type: a string, a primitive value or an array of them; any other type throws a SerializationException</returns>
         public static object Get(string cookieName)
         {
             object value = null;
@@ -84,6 +84,7 @@ namespace CompressedCookies
                 //deserialize from memory stream containing the decompressed object
 
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new CookieBinder();
                 value = bf.Deserialize(ms);
              
             }
