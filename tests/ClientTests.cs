@@ -69,6 +69,53 @@ public class ClientTests
         icon.LoadCompleted -= ended;
     }
 
+    // The download server, reached as the proxy: answers downloads.php?file=NAME with the text NAME
+    // for each name it holds, and 404 for the rest.
+    static void Serve(params string[] names)
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+        new Thread(() =>
+        {
+            while (true)
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    StreamReader request = new StreamReader(client.GetStream());
+                    string name = request.ReadLine().Split(' ')[1].Split('=').Last();
+                    while (request.ReadLine() != "") { }
+                    string body = names.Contains(name) ? name : "";
+                    byte[] response = Encoding.ASCII.GetBytes("HTTP/1.0 " + (names.Contains(name) ? "200 OK" : "404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
+                    client.GetStream().Write(response, 0, response.Length);
+                }
+        }) { IsBackground = true }.Start();
+    }
+
+    // Clicks Create EA and lets the downloads run until it shows a message box; each one shown is
+    // read ("caption: text") and closed, as a user does.
+    static List<string> CreateEA(mt4Launch launch)
+    {
+        List<string> shown = new List<string>();
+        System.Windows.Forms.Timer reader = new System.Windows.Forms.Timer { Interval = 50 };
+        reader.Tick += (sender, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                shown.Add(box.Text + ": " + Field(box, "msgbox_text"));
+                box.Close();
+            }
+        };
+        reader.Start();
+        Invoke(launch, "buttonCreateEA_Click");
+        for (int i = 0; shown.Count == 0 && i < 1000; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        reader.Dispose();
+        return shown;
+    }
+
     static newsadvisor Advisor()
     {
         newsadvisor advisor = new newsadvisor();
@@ -245,6 +292,11 @@ public class ClientTests
     public void ASelectedTerminalGetsItsFilesAndIsValidated()
     {
         string terminal = Terminals(1)[0];
+        // Its GMT and 5-digit files are there already, but not its lots: it is not set up yet.
+        string files = Path.Combine(terminal, "experts", "files");
+        Directory.CreateDirectory(files);
+        File.WriteAllText(Path.Combine(files, "btnGMT.csv"), "0");
+        File.WriteAllText(Path.Combine(files, "btnDigit.csv"), "0");
         newsadvisor advisor = Advisor();
         mt4Launch launch = new mt4Launch(advisor);
         launch.Show();
@@ -254,7 +306,6 @@ public class ClientTests
         Assert.Empty((ArrayList)Field(launch, "lista"));
         list.SelectedIndex = 0;
 
-        string files = Path.Combine(terminal, "experts", "files");
         Assert.Equal("0.01", File.ReadAllText(Path.Combine(files, "btnLots.csv")));
         Assert.Equal("0", File.ReadAllText(Path.Combine(files, "btnGMT.csv")));
         Assert.Equal("0", File.ReadAllText(Path.Combine(files, "btnDigit.csv")));
@@ -288,6 +339,42 @@ public class ClientTests
         connector.readData(9201, out shared);
         Assert.Equal(42, shared[31]);
         Assert.Equal(42, ((NumericUpDown)Field(new mt4Launch(advisor), "numericUpDownPips")).Value);
+        launch.Dispose();
+        advisor.Dispose();
+    }
+
+    [Fact]
+    public void CreateEACopiesTheDownloadsIntoEachTerminalAndCountsOnlyThoseItReached()
+    {
+        string[] terminals = Terminals(2);
+        // The first terminal is laid out as MT4 lays it out; the second lacks the folders the files go to.
+        Directory.CreateDirectory(Path.Combine(terminals[0], "experts", "libraries"));
+        Directory.CreateDirectory(Path.Combine(terminals[0], "experts", "include"));
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "btnConnection.dll"), Path.Combine(Environment.CurrentDirectory, "btnConnection.dll"));
+        newsadvisor advisor = Advisor();
+        mt4Launch launch = new mt4Launch(advisor);
+        launch.Show();
+        Select(launch, 0);
+        Select(launch, 1);
+
+        // A download that fails stops Create EA before any copy, and Create EA can be clicked again.
+        Serve("btnMT4.dll", "btnConnection.mqh");
+        Assert.Equal(new[] { "EA can\u00b4t be downloaded: Please contact support" }, CreateEA(launch));
+        for (int i = 0; launch.numDownload < 2 && i < 1000; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        Assert.False(File.Exists(Path.Combine(terminals[0], "experts", "libraries", "btnMT4.dll")));
+        Assert.True(((Button)Field(launch, "buttonCreateEA")).Enabled);
+
+        Serve("btnMT4.dll", "BTNtrader.ex4", "btnConnection.mqh");
+        Assert.Equal(new[] { "Done!: 1 terminals were configured" }, CreateEA(launch));
+        Assert.Equal("btnMT4.dll", File.ReadAllText(Path.Combine(terminals[0], "experts", "libraries", "btnMT4.dll")));
+        Assert.Equal("BTNtrader.ex4", File.ReadAllText(Directory.GetFiles(Path.Combine(terminals[0], "experts"), "BTN *.ex4").Single()));
+        Assert.Equal("btnConnection.mqh", File.ReadAllText(Path.Combine(terminals[0], "experts", "include", "btnConnection.mqh")));
+        Assert.True(File.Exists(Path.Combine(terminals[0], "btnConnection.dll")));
+        Assert.True(advisor.yaConfigureMT4);
         launch.Dispose();
         advisor.Dispose();
     }

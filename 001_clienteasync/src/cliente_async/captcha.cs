@@ -41,6 +41,11 @@ namespace cliente_async
                 // The picture box is given a new Bitmap built from the drawn image rather than
                 // imgCaptcha itself.
                 form.pictureBox3.BackgroundImage = new System.Drawing.Bitmap(imgCaptcha);
+                g.Dispose();
+                objFont.Dispose();
+                p.Dispose();
+                sbBackground.Dispose();
+                imgCaptcha.Dispose();
 
                 return captcha2;
             }

@@ -85,17 +85,17 @@ namespace cliente_async
                 }
                 else
                     flag = false;
+                // The lots file sets the flag; a later file that is missing or wrong clears it.
                 if (File.Exists(ruta + "\\experts\\files\\btnGMT.csv"))
                 {
                     double num = Convert.ToDouble(File.ReadAllText(ruta + "\\experts\\files\\btnGMT.csv"));
-                    flag = true;
                 }
                 else
                     flag = false;
                 if (File.Exists(ruta + "\\experts\\files\\btnDigit.csv"))
                 {
-                    if (Convert.ToInt32(File.ReadAllText(ruta + "\\experts\\files\\btnDigit.csv")) == 1 || Convert.ToInt32(File.ReadAllText(ruta + "\\experts\\files\\btnDigit.csv")) == 0)
-                        flag = true;
+                    if (Convert.ToInt32(File.ReadAllText(ruta + "\\experts\\files\\btnDigit.csv")) != 1 && Convert.ToInt32(File.ReadAllText(ruta + "\\experts\\files\\btnDigit.csv")) != 0)
+                        flag = false;
                 }
                 else
                     flag = false;
@@ -264,6 +264,7 @@ namespace cliente_async
 
         private void copiarArchivosACarpetas()
         {
+            int configurados = 0;
             foreach (string str in this.lista)
             {
                 try
@@ -274,6 +275,7 @@ namespace cliente_async
                     File.Copy(origenEA, destinoEA, true);
                     File.Copy(Environment.CurrentDirectory + "\\btnConnection.dll", str + "\\btnConnection.dll", true);
                     File.Copy(Environment.CurrentDirectory + "\\btnConnection.mqh", str + "\\experts\\include\\btnConnection.mqh", true);
+                    ++configurados;
                 }
                 catch
                 {
@@ -292,7 +294,7 @@ namespace cliente_async
             this.progressBar1.Value = 100;
             this.progressBar1.Style = ProgressBarStyle.Blocks;
             this.buttonCreateEA.Enabled = true;
-            int num = (int)MessageBox.Show(this.listBox1.Items.Count.ToString() + " terminals were configured", "Done!");
+            int num = (int)MessageBox.Show(configurados.ToString() + " terminals were configured", "Done!");
             if (this.listBox1.Items.Count > 0)
                 this.advisor.yaConfigureMT4 = true;
             this.Visible = false;
@@ -301,10 +303,14 @@ namespace cliente_async
 
         private void w_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             try
             {
                 this.progressBar1.Style = ProgressBarStyle.Blocks;
                 this.progressBar1.Value = 100;
+                // A download that failed is not counted, so nothing is copied.
+                if (e.Cancelled || e.Error != null)
+                    throw new WebException("The download did not complete", e.Error);
                 ++this.numDownload;
                 if (this.numDownload == 3)
                 {
@@ -316,6 +322,7 @@ namespace cliente_async
             catch
             {
                 int num = (int)MessageBox.Show("Please contact support", "EA can´t be downloaded");
+                this.buttonCreateEA.Enabled = true;
             }
         }
 
@@ -326,7 +333,8 @@ namespace cliente_async
 
         private void mt4Launch_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            // Only the user's close hides the configurator; an exit or a shutdown closes it.
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.advisor.TopMost = true;
             this.Visible = false;
         }

@@ -78,9 +78,9 @@ namespace cliente_async
         {
             if (stream != null)
             {
-                byte[] bytes = new byte[stream.Length];
-                stream.Read(bytes, 0, (int)stream.Length);
-                BytesToPlay = bytes;
+                MemoryStream bytes = new MemoryStream();
+                stream.CopyTo(bytes);
+                BytesToPlay = bytes.ToArray();
             }
             else
             {
