@@ -68,6 +68,9 @@ public class AnalogClockTests
     {
         AnalogClock clock = NewClock();
         double angle = clock.SecondHandAngle;
+        // The last tick fell in the minute before, and the next one need not fall on second 0.
+        typeof(AnalogClock).GetField("_time", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(clock, clock.DateTime.AddMinutes(-1));
+        typeof(AnalogClock).GetField("_minuteHandAngle", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(clock, clock.MinuteHandAngle + Math.PI / 30);
         int changes = 0;
         clock.TimeChanged += (s, e) => changes++;
 
@@ -80,6 +83,7 @@ public class AnalogClockTests
 
         Assert.True(changes > 0);
         Assert.NotEqual(angle, clock.SecondHandAngle);
+        Assert.Equal(2 * Math.PI - Math.PI / 30 * clock.DateTime.Minute + Math.PI / 2, clock.MinuteHandAngle, 9);
     }
 
     [Theory]

@@ -1683,7 +1683,7 @@ namespace AnalogClockLib
 
         /// <summary>
         /// Called on every timer tick and when the offset changes. The second hand is rebuilt every
-        /// time. The hour and minute hands are rebuilt only when the second is 0 or when
+        /// time. The hour and minute hands are rebuilt only when the minute changes or when
         /// updatd_Hour_Minute_Paths is true, because their angles depend on hour and minute only.
         /// </summary>
         private void SetTime(bool updatd_Hour_Minute_Paths = false)
@@ -1697,6 +1697,8 @@ namespace AnalogClockLib
 
             if (!newTime.Equals(_time))
             {
+                // A tick need not fall on second 0, so the minute is compared with the last tick's.
+                bool minuteChanged = newTime.Minute != _time.Minute;
                 _time = newTime;
                 // TimeChanged is raised before the paths are rebuilt. Handlers see the new
                 // DateTime, but the angles and paths from the previous update.
@@ -1705,7 +1707,7 @@ namespace AnalogClockLib
 
                 // At the minute boundary, the repaint area joins the update regions of every
                 // visible hand. Hidden hands add nothing.
-                if (_time.Second == 0 | updatd_Hour_Minute_Paths)
+                if (minuteChanged | updatd_Hour_Minute_Paths)
                 {
                     Region paintRegion = new Region();
                     SetHourMinutePaths();
