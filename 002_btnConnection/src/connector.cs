@@ -25,7 +25,7 @@ namespace btnConnection
                 // has not created them.
                 using (var mf = MemoryMappedFile.OpenExisting("btnconnection" + i))
                 {
-                    var mutex = Mutex.OpenExisting("btnconnectionmutex" + i);
+                    using (var mutex = Mutex.OpenExisting("btnconnectionmutex" + i))
                     {
                         // wait for exclusive access
                         mutex.WaitOne();
@@ -52,7 +52,7 @@ namespace btnConnection
                 {
                     using (var mf = MemoryMappedFile.OpenExisting("btnconnection" + i))
                     {
-                        var mutex = Mutex.OpenExisting("btnconnectionmutex" + i);
+                        using (var mutex = Mutex.OpenExisting("btnconnectionmutex" + i))
                         {
                             mutex.ReleaseMutex();
                         }
