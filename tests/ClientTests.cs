@@ -84,11 +84,22 @@ public class ClientTests
                     StreamReader request = new StreamReader(client.GetStream());
                     string name = request.ReadLine().Split(' ')[1].Split('=').Last();
                     while (request.ReadLine() != "") { }
-                    string body = names.Contains(name) ? name : "";
-                    byte[] response = Encoding.ASCII.GetBytes("HTTP/1.0 " + (names.Contains(name) ? "200 OK" : "404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
+                    bool held = names.Contains(name);
+                    string body = held ? name : "";
+                    byte[] response = Encoding.ASCII.GetBytes("HTTP/1.0 " + (held ? "200 OK" : "404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
                     client.GetStream().Write(response, 0, response.Length);
                 }
         }) { IsBackground = true }.Start();
+    }
+
+    // Lets the window's events run, for at most ten seconds, until done says so.
+    static void Pump(Func<bool> done)
+    {
+        for (int i = 0; !done() && i < 1000; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
     }
 
     // Clicks Create EA and lets the downloads run until it shows a message box; each one shown is
@@ -107,11 +118,7 @@ public class ClientTests
         };
         reader.Start();
         Invoke(launch, "buttonCreateEA_Click");
-        for (int i = 0; shown.Count == 0 && i < 1000; i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
+        Pump(() => shown.Count > 0);
         reader.Dispose();
         return shown;
     }
@@ -360,11 +367,7 @@ public class ClientTests
         // A download that fails stops Create EA before any copy, and Create EA can be clicked again.
         Serve("btnMT4.dll", "btnConnection.mqh");
         Assert.Equal(new[] { "EA can\u00b4t be downloaded: Please contact support" }, CreateEA(launch));
-        for (int i = 0; launch.numDownload < 2 && i < 1000; i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
+        Pump(() => launch.numDownload >= 2);
         Assert.False(File.Exists(Path.Combine(terminals[0], "experts", "libraries", "btnMT4.dll")));
         Assert.True(((Button)Field(launch, "buttonCreateEA")).Enabled);
 
