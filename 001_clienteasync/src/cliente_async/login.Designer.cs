@@ -7,7 +7,7 @@ namespace cliente_async
 {
     public partial class login : Form
     {
-        private IContainer components = (IContainer)null;
+        private IContainer components = null;
         public PictureBox pictureBox3;
         private Label label1;
         private TextBox textBox1;
@@ -64,11 +64,11 @@ namespace cliente_async
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(236, 115);
-            this.Controls.Add((System.Windows.Forms.Control)this.pictureBox3);
-            this.Controls.Add((System.Windows.Forms.Control)this.label1);
-            this.Controls.Add((System.Windows.Forms.Control)this.textBox1);
-            this.Controls.Add((System.Windows.Forms.Control)this.buttonOK);
-            this.Controls.Add((System.Windows.Forms.Control)this.labelEstado);
+            this.Controls.Add(this.pictureBox3);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.buttonOK);
+            this.Controls.Add(this.labelEstado);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

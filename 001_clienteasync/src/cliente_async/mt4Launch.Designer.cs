@@ -9,8 +9,8 @@ namespace cliente_async
 {
     public partial class mt4Launch : Form
     {
-        private IContainer components = (IContainer)null;
-        private static System.Globalization.NumberFormatInfo ni = (System.Globalization.NumberFormatInfo)null;
+        private IContainer components = null;
+        private static System.Globalization.NumberFormatInfo ni = null;
 
         protected override void Dispose(bool disposing)
         {
@@ -125,10 +125,10 @@ namespace cliente_async
             this.button1.Text = "Browse";
             this.button1.UseVisualStyleBackColor = false;
             this.button1.Click += new System.EventHandler(this.button1_Click);
-            this.groupBox1.Controls.Add((System.Windows.Forms.Control)this.labelHora);
-            this.groupBox1.Controls.Add((System.Windows.Forms.Control)this.label1);
-            this.groupBox1.Controls.Add((System.Windows.Forms.Control)this.numerictimezone);
-            this.groupBox1.Controls.Add((System.Windows.Forms.Control)this.label3);
+            this.groupBox1.Controls.Add(this.labelHora);
+            this.groupBox1.Controls.Add(this.label1);
+            this.groupBox1.Controls.Add(this.numerictimezone);
+            this.groupBox1.Controls.Add(this.label3);
             this.groupBox1.ForeColor = System.Drawing.Color.OrangeRed;
             this.groupBox1.Location = new System.Drawing.Point(15, 178);
             this.groupBox1.Name = "groupBox1";
@@ -151,9 +151,9 @@ namespace cliente_async
             this.label1.Size = new System.Drawing.Size(63, 13);
             this.label1.TabIndex = 12;
             this.label1.Text = "Broker timer";
-            this.groupBox2.Controls.Add((System.Windows.Forms.Control)this.checkBox1);
-            this.groupBox2.Controls.Add((System.Windows.Forms.Control)this.numericLots);
-            this.groupBox2.Controls.Add((System.Windows.Forms.Control)this.label2);
+            this.groupBox2.Controls.Add(this.checkBox1);
+            this.groupBox2.Controls.Add(this.numericLots);
+            this.groupBox2.Controls.Add(this.label2);
             this.groupBox2.ForeColor = System.Drawing.Color.OrangeRed;
             this.groupBox2.Location = new System.Drawing.Point(178, 178);
             this.groupBox2.Name = "groupBox2";
@@ -181,21 +181,21 @@ namespace cliente_async
             this.timer1.Interval = 1000;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             this.panel1.BackColor = System.Drawing.Color.OldLace;
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.pictureBox2);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.pictureBox6);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.label6);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.buttonCreateEA);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.numericUpDownPips);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.buttonClear);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.buttonRemove);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.pictureBox1);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.label5);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.label4);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.textBox1);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.button1);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.groupBox1);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.groupBox2);
-            this.panel1.Controls.Add((System.Windows.Forms.Control)this.listBox1);
+            this.panel1.Controls.Add(this.pictureBox2);
+            this.panel1.Controls.Add(this.pictureBox6);
+            this.panel1.Controls.Add(this.label6);
+            this.panel1.Controls.Add(this.buttonCreateEA);
+            this.panel1.Controls.Add(this.numericUpDownPips);
+            this.panel1.Controls.Add(this.buttonClear);
+            this.panel1.Controls.Add(this.buttonRemove);
+            this.panel1.Controls.Add(this.pictureBox1);
+            this.panel1.Controls.Add(this.label5);
+            this.panel1.Controls.Add(this.label4);
+            this.panel1.Controls.Add(this.textBox1);
+            this.panel1.Controls.Add(this.button1);
+            this.panel1.Controls.Add(this.groupBox1);
+            this.panel1.Controls.Add(this.groupBox2);
+            this.panel1.Controls.Add(this.listBox1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
@@ -204,8 +204,8 @@ namespace cliente_async
             this.pictureBox2.BackColor = System.Drawing.Color.Transparent;
             this.pictureBox2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pictureBox2.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox2.Image = (System.Drawing.Image)Resources.lamparita2;
-            this.pictureBox2.InitialImage = (System.Drawing.Image)null;
+            this.pictureBox2.Image = Resources.lamparita2;
+            this.pictureBox2.InitialImage = null;
             this.pictureBox2.Location = new System.Drawing.Point(66, 270);
             this.pictureBox2.Name = "pictureBox2";
             this.pictureBox2.Size = new System.Drawing.Size(21, 22);
@@ -216,8 +216,8 @@ namespace cliente_async
             this.pictureBox6.BackColor = System.Drawing.Color.Transparent;
             this.pictureBox6.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pictureBox6.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox6.Image = (System.Drawing.Image)Resources.lamparita2;
-            this.pictureBox6.InitialImage = (System.Drawing.Image)null;
+            this.pictureBox6.Image = Resources.lamparita2;
+            this.pictureBox6.InitialImage = null;
             this.pictureBox6.Location = new System.Drawing.Point(126, 3);
             this.pictureBox6.Name = "pictureBox6";
             this.pictureBox6.Size = new System.Drawing.Size(21, 22);
@@ -281,8 +281,8 @@ namespace cliente_async
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(375, 317);
-            this.Controls.Add((System.Windows.Forms.Control)this.panel1);
-            this.Controls.Add((System.Windows.Forms.Control)this.progressBar1);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.progressBar1);
             this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             this.MaximizeBox = false;
             this.MaximumSize = new System.Drawing.Size(383, 345);

@@ -7,7 +7,7 @@ namespace cliente_async
 {
     public partial class newsadvisor : Form
     {
-        private IContainer components = (IContainer)null;
+        private IContainer components = null;
         private DataGridView dataGridView1;
         private Button buttonDetails;
         private Button buttonMT4;
@@ -90,11 +90,11 @@ namespace cliente_async
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(584, 257);
-            this.Controls.Add((System.Windows.Forms.Control)this.dataGridView1);
-            this.Controls.Add((System.Windows.Forms.Control)this.buttonDetails);
-            this.Controls.Add((System.Windows.Forms.Control)this.buttonMT4);
-            this.Controls.Add((System.Windows.Forms.Control)this.buttonStart);
-            this.Controls.Add((System.Windows.Forms.Control)this.buttonStop);
+            this.Controls.Add(this.dataGridView1);
+            this.Controls.Add(this.buttonDetails);
+            this.Controls.Add(this.buttonMT4);
+            this.Controls.Add(this.buttonStart);
+            this.Controls.Add(this.buttonStop);
             this.Name = "newsadvisor";
             this.Text = "News calendar";
             this.Load += new System.EventHandler(this.newsadvisor_Load);
