@@ -73,14 +73,13 @@ namespace cliente_async
         private void validarConfig(string ruta)
         {
             bool flag = false;
-            if (this.lista.Contains((object)ruta))
+            if (this.lista.Contains(ruta))
                 return;
             try
             {
                 if (File.Exists(ruta + "\\experts\\files\\btnLots.csv"))
                 {
-                    string s = File.ReadAllText(ruta + "\\experts\\files\\btnLots.csv").Replace('.', this.separador);
-                    double num = Convert.ToDouble(File.ReadAllText(ruta + "\\experts\\files\\btnLots.csv").Replace('.', this.separador));
+                    Convert.ToDouble(File.ReadAllText(ruta + "\\experts\\files\\btnLots.csv").Replace('.', this.separador));
                     flag = true;
                 }
                 else
@@ -88,7 +87,7 @@ namespace cliente_async
                 // The lots file sets the flag; a later file that is missing or wrong clears it.
                 if (File.Exists(ruta + "\\experts\\files\\btnGMT.csv"))
                 {
-                    double num = Convert.ToDouble(File.ReadAllText(ruta + "\\experts\\files\\btnGMT.csv"));
+                    Convert.ToDouble(File.ReadAllText(ruta + "\\experts\\files\\btnGMT.csv"));
                 }
                 else
                     flag = false;
@@ -101,7 +100,7 @@ namespace cliente_async
                     flag = false;
                 if (!flag)
                     return;
-                this.lista.Add((object)ruta);
+                this.lista.Add(ruta);
             }
             catch
             {
@@ -123,9 +122,9 @@ namespace cliente_async
                         foreach (string str in files)
                         {
                             string path = Path.GetDirectoryName(str);
-                            if (!this.listBox1.Items.Contains((object)path))
+                            if (!this.listBox1.Items.Contains(path))
                             {
-                                this.listBox1.Items.Add((object)path);
+                                this.listBox1.Items.Add(path);
                                 this.validarConfig(path);
                             }
                         }
@@ -144,7 +143,7 @@ namespace cliente_async
                     }
                     else
                     {
-                        int num = (int)MessageBox.Show("No terminals were found");
+                        MessageBox.Show("No terminals were found");
                     }
                 }
                 this.progressBar1.Style = ProgressBarStyle.Blocks;
@@ -170,7 +169,7 @@ namespace cliente_async
                     {
                         string path = streamReader.ReadLine();
                         if (Directory.Exists(path))
-                            this.listBox1.Items.Add((object)path);
+                            this.listBox1.Items.Add(path);
                         this.validarConfig(path);
                     }
                     streamReader.Close();
@@ -191,7 +190,7 @@ namespace cliente_async
         {
             if (this.listBox1.Items.Count <= 0)
             {
-                int num = (int)MessageBox.Show("Please select at least one MT4 terminal", "No terminals were selected");
+                MessageBox.Show("Please select at least one MT4 terminal", "No terminals were selected");
             }
             else
             {
@@ -220,17 +219,17 @@ namespace cliente_async
                 }
                 try
                 {
-                    int num = 0;
+                    int indice = 0;
                     foreach (object obj in this.listBox1.Items)
                     {
                         if (!this.lista.Contains(obj))
                         {
-                            this.listBox1.SelectedIndex = num;
-                            int num2 = (int)MessageBox.Show("One or more terminals have not been set up properly. Please select Time Zone and Trading Parameters, and then click on \"Create EA\".\n\n If this error persists, it could be a permissions issue. Please run BTN Client with admin privileges by right clicking on the BTN client icon and then \"run as administrator\".", "Configuration Missing");
+                            this.listBox1.SelectedIndex = indice;
+                            MessageBox.Show("One or more terminals have not been set up properly. Please select Time Zone and Trading Parameters, and then click on \"Create EA\".\n\n If this error persists, it could be a permissions issue. Please run BTN Client with admin privileges by right clicking on the BTN client icon and then \"run as administrator\".", "Configuration Missing");
                             this.buttonCreateEA.Enabled = true;
                             return;
                         }
-                        ++num;
+                        ++indice;
                     }
                 }
                 catch
@@ -242,7 +241,7 @@ namespace cliente_async
                     this.numDownload = 0;
                     this.Download("http://www.newsclient.example/downloads.php?file=btnMT4.dll", Environment.CurrentDirectory + "\\btnMT4.dll");
                     string adressEA = "http://www.newsclient.example/downloads.php?file=BTNtrader.ex4";
-                    string localEA = string.Concat(new string[] { Environment.CurrentDirectory, "\\BTN ", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString(), " ", this.advisor.noticia["descripcion"].ToString(), ".ex4" });
+                    string localEA = Environment.CurrentDirectory + "\\BTN " + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString() + " " + this.advisor.noticia["descripcion"].ToString() + ".ex4";
                     Download(adressEA, localEA);
                     Download("http://www.newsclient.example/downloads.php?file=btnConnection.mqh", Environment.CurrentDirectory + "\\btnConnection.mqh");
 
@@ -270,8 +269,8 @@ namespace cliente_async
                 try
                 {
                     File.Copy(Environment.CurrentDirectory + "\\btnMT4.dll", str + "\\experts\\libraries\\btnMT4.dll", true);
-                    string origenEA = string.Concat(new string[] { Environment.CurrentDirectory, "\\BTN ", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString(), " ", this.advisor.noticia["descripcion"].ToString(), ".ex4" });
-                    string destinoEA = string.Concat(new string[] { str, "\\experts\\BTN ", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString(), " ", this.advisor.noticia["descripcion"].ToString(), ".ex4" });
+                    string origenEA = Environment.CurrentDirectory + "\\BTN " + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString() + " " + this.advisor.noticia["descripcion"].ToString() + ".ex4";
+                    string destinoEA = str + "\\experts\\BTN " + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString() + " " + this.advisor.noticia["descripcion"].ToString() + ".ex4";
                     File.Copy(origenEA, destinoEA, true);
                     File.Copy(Environment.CurrentDirectory + "\\btnConnection.dll", str + "\\btnConnection.dll", true);
                     File.Copy(Environment.CurrentDirectory + "\\btnConnection.mqh", str + "\\experts\\include\\btnConnection.mqh", true);
@@ -285,7 +284,7 @@ namespace cliente_async
             try
             {
                 File.Delete(Environment.CurrentDirectory + "\\btnMT4.dll");
-                File.Delete(string.Concat(new string[] { Environment.CurrentDirectory, "\\BTN ", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString(), "-", TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString(), " ", this.advisor.noticia["descripcion"].ToString(), ".ex4" }));
+                File.Delete(Environment.CurrentDirectory + "\\BTN " + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Year.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Month.ToString() + "-" + TimeZoneInfo.ConvertTime(this.advisor.inicioposta, this.advisor.zonaActual).Day.ToString() + " " + this.advisor.noticia["descripcion"].ToString() + ".ex4");
                 File.Delete(Environment.CurrentDirectory + "\\btnConnection.mqh");
             }
             catch
@@ -294,7 +293,7 @@ namespace cliente_async
             this.progressBar1.Value = 100;
             this.progressBar1.Style = ProgressBarStyle.Blocks;
             this.buttonCreateEA.Enabled = true;
-            int num = (int)MessageBox.Show(configurados.ToString() + " terminals were configured", "Done!");
+            MessageBox.Show(configurados.ToString() + " terminals were configured", "Done!");
             if (this.listBox1.Items.Count > 0)
                 this.advisor.yaConfigureMT4 = true;
             this.Visible = false;
@@ -321,7 +320,7 @@ namespace cliente_async
             }
             catch
             {
-                int num = (int)MessageBox.Show("Please contact support", "EA can´t be downloaded");
+                MessageBox.Show("Please contact support", "EA can´t be downloaded");
                 this.buttonCreateEA.Enabled = true;
             }
         }
@@ -343,7 +342,7 @@ namespace cliente_async
         {
             this.lista.Clear();
             this.listBox1.Items.Clear();
-            this.pictureBox1.Image = (Image)null;
+            this.pictureBox1.Image = null;
         }
 
         private void buttonRemove_Click(object sender, EventArgs e)
@@ -352,8 +351,8 @@ namespace cliente_async
             {
                 string str = this.listBox1.SelectedItem.ToString();
                 // Under Mono, removing the item raises SelectedIndexChanged while it is still listed, which puts it back in lista.
-                this.listBox1.Items.Remove((object)str);
-                this.lista.Remove((object)str);
+                this.listBox1.Items.Remove(str);
+                this.lista.Remove(str);
             }
             catch
             {
@@ -386,7 +385,7 @@ namespace cliente_async
                         else
                             File.WriteAllText(path + "\\experts\\files\\btnLots.csv", this.numericLots.Value.ToString().Replace(this.separador, '.'));
                         if (File.Exists(path + "\\experts\\files\\btnGMT.csv"))
-                            this.numerictimezone.Value = (decimal)Convert.ToInt32(File.ReadAllText(path + "\\experts\\files\\btnGMT.csv"));
+                            this.numerictimezone.Value = Convert.ToInt32(File.ReadAllText(path + "\\experts\\files\\btnGMT.csv"));
                         else
                             File.WriteAllText(path + "\\experts\\files\\btnGMT.csv", this.numerictimezone.Value.ToString());
                         if (File.Exists(path + "\\experts\\files\\btnDigit.csv"))
@@ -418,22 +417,22 @@ namespace cliente_async
 
         private void button2_Click(object sender, EventArgs e)
         {
-            string key = (string)this.listBox1.SelectedItem;
+            string path = (string)this.listBox1.SelectedItem;
             try
             {
-                File.WriteAllText(key + "\\experts\\files\\btnLots.csv", this.numericLots.Value.ToString().Replace(this.separador, '.'));
-                File.WriteAllText(key + "\\experts\\files\\btnGMT.csv", this.numerictimezone.Value.ToString());
+                File.WriteAllText(path + "\\experts\\files\\btnLots.csv", this.numericLots.Value.ToString().Replace(this.separador, '.'));
+                File.WriteAllText(path + "\\experts\\files\\btnGMT.csv", this.numerictimezone.Value.ToString());
                 if (this.checkBox1.Checked)
                 {
-                    File.WriteAllText(key + "\\experts\\files\\btnDigit.csv", "1");
+                    File.WriteAllText(path + "\\experts\\files\\btnDigit.csv", "1");
                 }
                 else
                 {
-                    File.WriteAllText(key + "\\experts\\files\\btnDigit.csv", "0");
+                    File.WriteAllText(path + "\\experts\\files\\btnDigit.csv", "0");
                 }
-                if (this.lista.Contains((object)key))
+                if (this.lista.Contains(path))
                     return;
-                this.lista.Add((object)key);
+                this.lista.Add(path);
             }
             catch
             {
@@ -479,7 +478,7 @@ namespace cliente_async
         {
             if (this.listBox1.SelectedItems.Count == 0)
             {
-                int num = (int)MessageBox.Show("Please select one terminal from the list");
+                MessageBox.Show("Please select one terminal from the list");
             }
             else
             {
@@ -506,7 +505,7 @@ namespace cliente_async
         {
             if (this.listBox1.SelectedItems.Count == 0)
             {
-                int num = (int)MessageBox.Show("Please select one terminal from the list");
+                MessageBox.Show("Please select one terminal from the list");
             }
             else
             {
@@ -533,7 +532,7 @@ namespace cliente_async
         {
             if (this.listBox1.SelectedItems.Count == 0)
             {
-                int num = (int)MessageBox.Show("Please select one terminal from the list");
+                MessageBox.Show("Please select one terminal from the list");
             }
             else
             {

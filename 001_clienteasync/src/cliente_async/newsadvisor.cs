@@ -37,7 +37,7 @@ namespace cliente_async
             }
             catch
             {
-                int num = (int)MessageBox.Show("The news calendar could not be read", "calendario.xml");
+                MessageBox.Show("The news calendar could not be read", "calendario.xml");
             }
         }
 
