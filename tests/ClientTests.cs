@@ -408,7 +408,7 @@ public class ClientTests
     [Fact]
     public void CountriesAreSortedByEnglishNameWithTheirThreeLetterCodes()
     {
-        SortedDictionary<string, string> countries = Countries.GetCounties();
+        SortedDictionary<string, string> countries = Countries.GetCountries();
 
         Assert.Equal("ARG", countries["Argentina"]);
         Assert.Equal("JPN", countries["Japan"]);

@@ -5,12 +5,12 @@ public class Countries
 {
     //Basado en la siguiente clase SortedDictionary. Recordemos que no permite duplicar llaves.
     //https://msdn.microsoft.com/es-es/library/f7fta44c(v=vs.110).aspx
-    public static SortedDictionary<string, string> GetCounties()
+    public static SortedDictionary<string, string> GetCountries()
     {
         SortedDictionary<string, string> list = new SortedDictionary<string, string>();
 
-        CultureInfo[] sdcultures = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
-        foreach (CultureInfo ci in sdcultures)
+        CultureInfo[] cultures = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
+        foreach (CultureInfo ci in cultures)
         {
             RegionInfo ri = null;
 

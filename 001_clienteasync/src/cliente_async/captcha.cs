@@ -12,8 +12,7 @@ namespace cliente_async
         {
             try
             {
-                String captcha2;
-                captcha2 = RandomPassword.Generate(6);
+                String codigo = RandomPassword.Generate(6);
 
                 System.Drawing.Bitmap imgCaptcha = new System.Drawing.Bitmap(151, 29);
                 System.Drawing.SolidBrush sbBackground = new System.Drawing.SolidBrush(System.Drawing.Color.Transparent);
@@ -24,7 +23,7 @@ namespace cliente_async
                 System.Drawing.Font objFont = new System.Drawing.Font("Arial", 20);
                 System.Drawing.Brush objBrush = System.Drawing.Brushes.White;
 
-                g.DrawString(captcha2, objFont, objBrush, 0, 0);
+                g.DrawString(codigo, objFont, objBrush, 0, 0);
 
                 System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Color.White, 1);
                 System.Random rnd1 = new System.Random();
@@ -47,7 +46,7 @@ namespace cliente_async
                 sbBackground.Dispose();
                 imgCaptcha.Dispose();
 
-                return captcha2;
+                return codigo;
             }
             catch
             {

@@ -132,22 +132,21 @@ namespace cliente_async
         {
             maxchar -= 10;
             string retorno = "";
-            string ulta = cadena;
-            string[] dass = ulta.Split(' ');
+            string[] palabras = cadena.Split(' ');
             int contador=0;
-            foreach(string wucha in dass)
+            foreach(string palabra in palabras)
             {
                 if (contador < maxchar)
                 {
-                    if (retorno.Length == 0) retorno = wucha;
-                    else retorno += (" " + wucha);
-                    contador += wucha.Length;
+                    if (retorno.Length == 0) retorno = palabra;
+                    else retorno += (" " + palabra);
+                    contador += palabra.Length;
                 }
                 else
                 {
                     retorno += "\n";
-                    retorno+=wucha;
-                    contador = wucha.Length;
+                    retorno+=palabra;
+                    contador = palabra.Length;
                 }
             }
             return retorno;
