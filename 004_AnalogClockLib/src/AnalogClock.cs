@@ -288,7 +288,7 @@ namespace AnalogClockLib
             {
                 if (!_secondHandWidth.Equals(value))
                 {
-                    if (value < 1 | value > float.MaxValue)
+                    if (value < 1 || value > float.MaxValue)
                     {
                         throw new Exception("The value should be in the range 1 to " + float.MaxValue.ToString() + ".");
                     }
@@ -316,7 +316,7 @@ namespace AnalogClockLib
             {
                 if (!_minuteHandWidth.Equals(value))
                 {
-                    if (value < 1 | value > float.MaxValue)
+                    if (value < 1 || value > float.MaxValue)
                     {
                         throw new Exception("The value should be in the range 1 to " + float.MaxValue.ToString() + ".");
                     }
@@ -340,7 +340,7 @@ namespace AnalogClockLib
             {
                 if (!_hourHandWidth.Equals(value))
                 {
-                    if (value < 1 | value > float.MaxValue)
+                    if (value < 1 || value > float.MaxValue)
                     {
                         throw new Exception("The value should be in the range 1 to " + float.MaxValue.ToString() + ".");
                     }
@@ -372,7 +372,7 @@ namespace AnalogClockLib
             {
                 if (!_secondHandRatio.Equals(value))
                 {
-                    if (value < 10 / 1000d | value > 1)
+                    if (value < 0.01 || value > 1)
                     {
                         throw new Exception("The value should be in the range 0.01 to 100.");
                     }
@@ -396,7 +396,7 @@ namespace AnalogClockLib
             {
                 if (!_minuteHandRatio.Equals(value))
                 {
-                    if (value < 10 / 1000d | value > 1)
+                    if (value < 0.01 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0.01 to 100.");
                     }
@@ -420,7 +420,7 @@ namespace AnalogClockLib
             {
                 if (!_hourHandRatio.Equals(value))
                 {
-                    if (value < 10 / 1000d | value > 1)
+                    if (value < 0.01 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0.01 to 100.");
                     }
@@ -448,7 +448,7 @@ namespace AnalogClockLib
             {
                 if (!_hourHandTailRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -472,7 +472,7 @@ namespace AnalogClockLib
             {
                 if (!_minuteHandTailRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -496,7 +496,7 @@ namespace AnalogClockLib
             {
                 if (!_secondHandTailRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -524,7 +524,7 @@ namespace AnalogClockLib
             {
                 if (!_numberRadiusRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -547,7 +547,7 @@ namespace AnalogClockLib
             {
                 if (!_markerRadiusRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -570,7 +570,7 @@ namespace AnalogClockLib
             {
                 if (!_hourMarkerRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -593,7 +593,7 @@ namespace AnalogClockLib
             {
                 if (!_minuteMarkerRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -616,7 +616,7 @@ namespace AnalogClockLib
             {
                 if (!_hourMarkerWidth.Equals(value))
                 {
-                    if (value < 1 | value > float.MaxValue)
+                    if (value < 1 || value > float.MaxValue)
                     {
                         throw new Exception("The value should be in the range 1 to " + float.MaxValue.ToString() + ".");
                     }
@@ -643,7 +643,7 @@ namespace AnalogClockLib
             {
                 if (!_centerPointRatio.Equals(value))
                 {
-                    if (value < 0 | value > 1)
+                    if (value < 0 || value > 1)
                     {
                         throw new Exception("The value should be in the range of 0 to 100.");
                     }
@@ -1424,14 +1424,14 @@ namespace AnalogClockLib
                 for (int index = (int)_numberStyle; index <= 60; index += (int)_numberStyle)
                 {
                     // Turns a minute position into the number shown: 15 → 3, 60 → 12.
-                    int analog5 = (int)Math.Round(index / 5d);
-                    SizeF size = e.Graphics.MeasureString(analog5.ToString(), Font,
+                    int number = (int)Math.Round(index / 5d);
+                    SizeF size = e.Graphics.MeasureString(number.ToString(), Font,
                                                 new PointF(0, 0), StringFormat.GenericDefault);
                     angle = 2 * Math.PI - UNIT * index + Math.PI / 2;
                     PointF pt = GetPoint(new PointF(_center.X + _numberOffset.X,
                                  _center.Y + _numberOffset.Y), angle, _radius * _numberRadiusRatio);
                     // Subtracting half the measured size centers each number on its point.
-                    e.Graphics.DrawString(analog5.ToString(), Font, numbersPaintEventArgs.Brush, pt.X - (size.Width) / 2, pt.Y - (size.Height) / 2);
+                    e.Graphics.DrawString(number.ToString(), Font, numbersPaintEventArgs.Brush, pt.X - (size.Width) / 2, pt.Y - (size.Height) / 2);
                 }
             }
             numbersPaintEventArgs.Dispose();
@@ -1524,13 +1524,11 @@ namespace AnalogClockLib
         /// </summary>
         public PointF GetPoint(PointF startPoint, double angle, double radius)
         {
-            float y;
             // Screen Y grows downward, so the sine term is subtracted to make positive angles turn
             // upward.
-            y = (float)(startPoint.Y - Math.Sin(angle) * radius);
+            float y = (float)(startPoint.Y - Math.Sin(angle) * radius);
             float x = (float)(startPoint.X + Math.Cos(angle) * radius);
-            PointF en = new PointF(x, y);
-            return en;
+            return new PointF(x, y);
         }
 
         private void SetHourMinutePaths()
@@ -1684,9 +1682,9 @@ namespace AnalogClockLib
         /// <summary>
         /// Called on every timer tick and when the offset changes. The second hand is rebuilt every
         /// time. The hour and minute hands are rebuilt only when the minute changes or when
-        /// updatd_Hour_Minute_Paths is true, because their angles depend on hour and minute only.
+        /// updateHourMinutePaths is true, because their angles depend on hour and minute only.
         /// </summary>
-        private void SetTime(bool updatd_Hour_Minute_Paths = false)
+        private void SetTime(bool updateHourMinutePaths = false)
         {
             System.DateTime newTime = System.DateTime.UtcNow;
             // Only the Hours, Minutes and Seconds components of the offset are added. Days and
@@ -1707,7 +1705,7 @@ namespace AnalogClockLib
 
                 // At the minute boundary, the repaint area joins the update regions of every
                 // visible hand. Hidden hands add nothing.
-                if (minuteChanged | updatd_Hour_Minute_Paths)
+                if (minuteChanged || updateHourMinutePaths)
                 {
                     Region paintRegion = new Region();
                     SetHourMinutePaths();
