@@ -33,8 +33,7 @@ namespace btnConnection
                         using (var mvs = mf.CreateViewStream(0, 0))
                         {
                             BinaryReader binRdr = new BinaryReader(mvs);
-                            Byte[] allData = new Byte[350 * 8];
-                            allData = binRdr.ReadBytes(350 * 8);
+                            Byte[] allData = binRdr.ReadBytes(350 * 8);
                             // 350 doubles × 8 bytes = 2800. A shorter view makes BlockCopy throw,
                             // leaving the sentinels.
                             System.Buffer.BlockCopy(allData, 0, vec, 0, 350 * 8);
